@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class LocaleTedst : MonoBehaviour {
+    public LocaleTedst()
+    {
+
+    }
+
+    void Start()
+    {
+    }
+
+	// Update is called once per frame
+	void Update () {
+        // Shows the device language each frame.
+        GetComponent<UnityEngine.UI.Text>().text = Application.systemLanguage.ToString();
+	}
+}
