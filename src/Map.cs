@@ -58,7 +58,10 @@ public class Map : MonoBehaviour
 
     public void RemoveLevel()
     {
-
+        // Undoes CreateNextLevel: the last level leaves the list and its button is destroyed.
+        LevelInfo lastLevel = levels[levels.Count - 1];
+        levels.RemoveAt(levels.Count - 1);
+        Destroy(lastLevel.gameObject);
     }
 
     void CreateLevel(int mapIndex, bool requiresPrerequisite, int prerequisiteIndex)

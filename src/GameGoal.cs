@@ -1,0 +1,6 @@
+public enum GameGoal {
+	undefined,
+	reachHighestScore,
+	reachTargetScore,
+	removeAllObstacles
+}

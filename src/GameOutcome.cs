@@ -1,0 +1,7 @@
+public enum GameOutcome {
+	obstacleDestroyed,
+	outOfSpace,
+	outOfTurns,
+	scoreReached,
+	error
+}

@@ -1,0 +1,6 @@
+public enum Languages {
+	English,
+	Russian,
+	Ukrainian,
+	Belarus
+}

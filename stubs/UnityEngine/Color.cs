@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: a colour of float channels.
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r, g, b, a;
+
+        public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    }
+}

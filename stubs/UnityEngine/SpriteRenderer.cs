@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: draws a sprite.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+    }
+}
