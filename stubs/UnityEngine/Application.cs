@@ -6,6 +6,7 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
+        public static string loadedLevelName => Host.scenes[loadedLevel].name;
 
         /// <summary>From the process's culture; a language the game does not map is Unknown.</summary>
         public static SystemLanguage systemLanguage

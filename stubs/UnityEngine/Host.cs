@@ -86,9 +86,7 @@ namespace UnityEngine
             foreach (var b in Behaviours()) if (Alive(b)) Send(b, "Update");
             foreach (var r in routines.ToArray())
             {
-                if (!routines.Contains(r)) continue;
-                if (!r.owner.gameObject.live) routines.Remove(r);
-                else if (r.frame < frameCount && Time.time >= r.wakeAt) Step(r);
+                if (routines.Contains(r) && r.frame < frameCount && Time.time >= r.wakeAt) Step(r);
             }
             if (Input.touch is Touch touch) Input.touch = new Touch { phase = TouchPhase.Stationary, position = touch.position };
             Input.keysDown.Clear();
@@ -108,8 +106,10 @@ namespace UnityEngine
             foreach (var go in objects.Where(g => g.transform.parent == null).ToArray()) Refresh(go);
         }
 
-        static IEnumerable<Behaviour> Behaviours() =>
-            objects.Where(g => g.live).SelectMany(g => g.components).OfType<Behaviour>().ToArray();
+        /// <summary>The components of type T on the objects that are live in the scene.</summary>
+        public static IEnumerable<T> Live<T>() => objects.Where(g => g.live).SelectMany(g => g.components).OfType<T>();
+
+        static IEnumerable<Behaviour> Behaviours() => Live<Behaviour>().ToArray();
 
         static bool Alive(Behaviour b) => b.gameObject.live && b.enabled;
 
@@ -121,7 +121,7 @@ namespace UnityEngine
         }
 
         /// <summary>Brings the object and its children in line with their active state: Awake and OnEnable
-        /// when one goes live, OnDisable when it stops.</summary>
+        /// when one goes live, OnDisable and the end of its coroutines when it stops.</summary>
         internal static void Refresh(GameObject go)
         {
             if (building) return;
@@ -134,6 +134,7 @@ namespace UnityEngine
                 {
                     if (live && !b.awoken) { b.awoken = true; Send(b, "Awake"); }
                     if (b.enabled) Send(b, live ? "OnEnable" : "OnDisable");
+                    if (!live) routines.RemoveAll(r => r.owner == b);
                 }
             }
             foreach (var child in go.transform.children.ToArray()) Refresh(child.gameObject);

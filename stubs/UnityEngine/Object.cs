@@ -33,8 +33,7 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame, with the object's children.</summary>
         public static void Destroy(Object obj) => Host.dying.Add((GameObject)obj);
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Host.objects.Where(g => g.live).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Live<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original) where T : Object => Clone(original, null);
 

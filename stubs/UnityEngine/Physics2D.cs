@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: 2D ray casts against the scene's box colliders.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,7 +8,7 @@ namespace UnityEngine
         /// <summary>With a zero direction: the enabled collider under the point, or an empty hit.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            foreach (var box in Host.objects.Where(g => g.live).SelectMany(g => g.components).OfType<BoxCollider2D>())
+            foreach (var box in Host.Live<BoxCollider2D>())
             {
                 if (!box.enabled) continue;
                 Vector3 center = box.transform.position, scale = box.transform.lossyScale;

@@ -42,6 +42,8 @@ namespace UnityEngine
             Host.Refresh(gameObject);
         }
 
+        public int childCount => children.Count;
+
         public Transform GetChild(int index) => children[index];
 
         public void SetAsLastSibling()
