@@ -13,13 +13,12 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; } = true;
 
-        /// <summary>A RectTransform among the types takes the place of the Transform, as in Unity.</summary>
+        /// <summary>A RectTransform among the types takes the place of the Transform, as in Unity; the host adds
+        /// other components with AddComponent.</summary>
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
             transform = (Transform)Add(components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
-            foreach (var type in components.Where(t => t != typeof(RectTransform)))
-                Add((Component)Activator.CreateInstance(type));
             Host.objects.Add(this);
         }
 
