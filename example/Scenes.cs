@@ -92,6 +92,7 @@ public static class Scenes
 
         var previewPanel = Ui("Panel - Level Preview", mapPanel.transform, false);
         preview.anim = previewPanel.AddComponent<Animator>();
+        preview.anim.clips.Add(("Show", 0.3f, null, null));
         preview.anim.clips.Add(("Hide", 0.3f, null, false));
         preview.levelName = Label("Text - Level Name", previewPanel.transform);
         preview.levelTarget = Label("Text - Level Target", previewPanel.transform);

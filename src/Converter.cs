@@ -11,7 +11,7 @@ public static class Converter
 		// next line.
 		TextAsset txt = (TextAsset)Resources.Load("Levels/" + levelIndex);
 		Debug.Log ("Loading level: " + levelIndex);
-		string[] lines = txt.text.Split('\n');
+		string[] lines = txt.text.TrimEnd('\r', '\n').Split('\n');
 
 		string[] returnedMatrix = new string[lines.Length];
 
@@ -19,7 +19,7 @@ public static class Converter
 			returnedMatrix[i] = lines[i].TrimEnd ('\r', '\n');  // remove special characters
 
 		// Width comes from the first line; every line, including the last, must hold at least that
-		// many digits.
+		// many digits. A newline after the last line is dropped above.
 		int width = returnedMatrix[0].Length;
         int height = returnedMatrix.GetLength(0);
 

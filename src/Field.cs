@@ -199,9 +199,9 @@ public class Field : MonoBehaviour {
     {
         foreach (Node node in nodeField)
         {
-            // Skips nodes already flagged, empty nodes and obstacles, so obstacles survive a full
-            // clear.
-            if (!node.HasFlag && node.chip != null && node.state != NodeState.obstacle)
+            // Skips nodes already flagged, empty nodes (also those whose chip is still in its destroy
+            // animation) and obstacles, so obstacles survive a full clear.
+            if (!node.HasFlag && node.chip != null && node.state == NodeState.chip)
             {
                 node.FlagToClear(0.1f);
             }
@@ -296,34 +296,34 @@ public class Field : MonoBehaviour {
     }
 
     /// <summary>
-    /// Marks which of the four orthogonal neighbours are obstacles; top is y + 1. Edge cells count
-    /// no neighbours outside the field.
+    /// Marks which of the four orthogonal neighbours are obstacles in the level file, so stones placed
+    /// later count too; top is y + 1. Edge cells count no neighbours outside the field.
     /// </summary>
     private ObstacleConnections GetObstacleSurroundings(int nodeX, int nodeY)
     {
         ObstacleConnections obstacleConnections = new ObstacleConnections();
-        if (nodeY + 1 < ySize && nodeField[nodeX, nodeY + 1].state == NodeState.obstacle)
+        if (nodeY + 1 < ySize && valueField[nodeX, nodeY + 1] > 0)
         {
             obstacleConnections.top = true;
             obstacleConnections.count += 1;
         }
         else
             obstacleConnections.top = false;
-        if (nodeX + 1 < xSize && nodeField[nodeX + 1, nodeY].state == NodeState.obstacle)
+        if (nodeX + 1 < xSize && valueField[nodeX + 1, nodeY] > 0)
         {
             obstacleConnections.right = true;
             obstacleConnections.count += 1;
         }
         else
             obstacleConnections.right = false;
-        if (nodeY > 0 && nodeField[nodeX, nodeY - 1].state == NodeState.obstacle)
+        if (nodeY > 0 && valueField[nodeX, nodeY - 1] > 0)
         {
             obstacleConnections.bottom = true;
             obstacleConnections.count += 1;
         }
         else
             obstacleConnections.bottom = false;
-        if (nodeX > 0 && nodeField[nodeX - 1, nodeY].state == NodeState.obstacle)
+        if (nodeX > 0 && valueField[nodeX - 1, nodeY] > 0)
         {
             obstacleConnections.left = true;
             obstacleConnections.count += 1;

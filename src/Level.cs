@@ -145,6 +145,11 @@ public class Level : MonoBehaviour
                 {
                     // A new set of three spawns only when the previous set is fully placed.
                     spawner.SpawnNewFigures(this, newFiguresContainer);
+                    // The new set is checked as well, since none of its figures may fit.
+                    if (IsGameover())
+                    {
+                        EndGame();
+                    }
                 }
             }
         }));
@@ -238,6 +243,7 @@ public class Level : MonoBehaviour
     void StartGame()
     {
         score = 0;
+        currentTurns = 0;
 
         StartCoroutine(field.CreateLevelFromFile(CrossLevelData.levelToLoad, (bool finished) =>
             {

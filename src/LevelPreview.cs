@@ -34,6 +34,9 @@ public class LevelPreview : MonoBehaviour {
             case GameGoal.removeAllObstacles:
                 levelTarget.text = Localisation.GetString("CrushTheStones");
                 break;
+            default:
+                levelTarget.text = "";
+                break;
         }
         levelName.text = lvlInfo.levelName;
         levelTurns.text = lvlInfo.turnsToComplete.ToString();

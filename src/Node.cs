@@ -33,7 +33,7 @@ public class Node : MonoBehaviour {
         }
         catch
         {
-            chip.transform.GetChild(0).GetComponent<Renderer>();
+            chip.transform.GetChild(0).GetComponent<Renderer>().sortingOrder = 11 - y;
         }
 
         // The old particle system is destroyed; the new chip's system is moved under the node so

@@ -74,6 +74,7 @@ public class JobTests : GameTest
         CrossLevelData.turnsToComplete = 20;
         var level = StartGame("2", "Bar 3");
         Assert.Equal("4/4", TextOf("Text - Target"));
+        Assert.Equal("stone-1", NodeAt(0, 0).chip.GetComponent<Obstacle>().obstacleSprite.sprite.name);
 
         Drag(1, 1, 0, 2, 4, 0, 3, 1, 1, 1, 4, 1);
 
@@ -99,6 +100,10 @@ public class JobTests : GameTest
         Assert.Equal("Defeat", TextOf("Text - Outcome"));
         Assert.Equal("defeat", Live("Image - Outcome").GetComponent<Image>().sprite.name);
         Assert.True(Spot(3).currentlyHolding == null);
+
+        level = StartGame("Classic11x11", "Square 3");
+        Drag(1, 0, 0, 2, 3, 0, 3, 6, 0, 1, 0, 3, 2, 3, 3, 3, 6, 3, 1, 0, 6, 2, 3, 6, 3, 6, 6);
+        Assert.Equal(GameOutcome.outOfSpace, level.outcome);
     }
 
     [Fact]
@@ -115,6 +120,7 @@ public class JobTests : GameTest
         Program.Do("wait 1");
 
         Assert.Equal(GameOutcome.scoreReached, level.outcome);
+        Assert.Equal(15, level.score);
         Assert.Equal(0, Host.Live<Node>().Count(n => n.state != NodeState.empty));
         Assert.True(swept.pitch > 1);
         Assert.Equal("Victory", TextOf("Text - Outcome"));
@@ -166,6 +172,11 @@ public class JobTests : GameTest
         Program.Do("click Close");
         Assert.Null(Live("Panel - Level Preview"));
 
+        Object.FindObjectOfType<Map>().levels[1].goal = GameGoal.reachHighestScore;
+        Program.Do("click Button - Level - 2");
+        Assert.Equal("", TextOf("Text - Level Target"));
+        Program.Do("click Close");
+
         Program.Do("click Button - Level - 1");
         Program.Do("click Play");
         Assert.Equal("Scene - Game", Application.loadedLevelName);
@@ -194,6 +205,11 @@ public class JobTests : GameTest
         Host.Frame();
         Assert.All(field, node => Assert.True(node == null));
         Assert.Equal("Scene - Main", Application.loadedLevelName);
+
+        StartMapLevel1("Dot");
+        Drag(1, 0, 0);
+        Program.Do("click Restart");
+        Assert.Equal("10", TextOf("Text - Turns"));
     }
 
     [Fact]
@@ -260,5 +276,6 @@ public class JobTests : GameTest
         Assert.True(chip.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(15, particles.particleCount);
         Assert.True(chip == null);
+        Assert.True(NodeAt(5, 0).chip == null);
     }
 }

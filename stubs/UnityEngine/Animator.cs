@@ -14,6 +14,8 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             triggers.Add(name);
+            // A trigger with no clip of its own leaves the playing clip alone.
+            if (!clips.Exists(c => c.trigger == name)) return;
             playing = clips.Find(c => c.trigger == name);
             playedFor = 0;
         }
