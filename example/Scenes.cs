@@ -62,7 +62,7 @@ public static class Scenes
         cloud.AddComponent<CanvasCloud>();
         var language = Ui("Text - Language", modeSelect.transform);
         language.AddComponent<Text>();
-        language.AddComponent<LocaleTedst>();
+        language.AddComponent<LocaleTest>();
         var classic = Ui("Classic", modeSelect.transform).AddComponent<LevelInfo>();
         (classic.levelName, classic.levelFIle) = ("Classic", "Classic11x11");
         Wire(classic.gameObject, () => preview.LoadLevel(classic));

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-public class LocaleTedst : MonoBehaviour {
-    public LocaleTedst()
+public class LocaleTest : MonoBehaviour {
+    public LocaleTest()
     {
 
     }
