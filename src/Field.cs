@@ -27,8 +27,8 @@ public class Field : MonoBehaviour {
         ScaleBackground();
         // Nodes must exist before obstacles are spawned, because obstacles are placed into
         // nodeField.
-        SpawnNodesAndObstacles();
-        Spawnbstacles();
+        SpawnNodes();
+        SpawnObstacles();
         CenterNodesOnScreen();
 
         yield return null;
@@ -44,7 +44,7 @@ public class Field : MonoBehaviour {
         }
     }
 
-    private void SpawnNodesAndObstacles()
+    private void SpawnNodes()
     {
         nodeField = new Node[xSize, ySize];
         // spawn map with nodes
@@ -65,7 +65,7 @@ public class Field : MonoBehaviour {
     /// Returns the first prefab whose minHp..maxHp range contains health, or the first prefab if
     /// none does; an empty list throws.
     /// </summary>
-    private GameObject GetObstacleForByHealth(int health)
+    private GameObject GetObstaclePrefabByHealth(int health)
     {
         foreach(GameObject obstaclePrefab in obstaclePrefabs)
         {
@@ -78,7 +78,7 @@ public class Field : MonoBehaviour {
         return obstaclePrefabs[0];
     }
 
-    private void Spawnbstacles()
+    private void SpawnObstacles()
     {
         for (int x = 0; x < xSize; x++)
         {
@@ -87,13 +87,13 @@ public class Field : MonoBehaviour {
                 // spawn obstacle if tile number is not null
                 if (valueField[x, y] > 0)
                 {
-                    var obstacle = Instantiate(GetObstacleForByHealth(valueField[x, y]), new Vector3(x, y, 0), this.transform.rotation);
+                    var obstacle = Instantiate(GetObstaclePrefabByHealth(valueField[x, y]), new Vector3(x, y, 0), this.transform.rotation);
                     obstacle.GetComponent<Obstacle>().AssignProperSprite(GetObstacleSurroundings(x, y));
                     obstacle.GetComponent<Obstacle>().maxHealth = valueField[x, y];
                     // Rows with higher y get lower sorting orders, so lower obstacles draw over
                     // upper ones: y = 0 gives 11, y = 10 gives 1.
                     obstacle.GetComponent<Obstacle>().obstacleSprite.sortingOrder = 11 - y;
-                    nodeField[x, y].GetComponent<Node>().Fill(obstacle);
+                    nodeField[x, y].Fill(obstacle);
                 }
             }
         }
@@ -101,7 +101,7 @@ public class Field : MonoBehaviour {
 
     private void CenterNodesOnScreen()
     {
-        // get currect transform
+        // get current transform
         Vector3 temp = container.position;
         float padding = 1.0f;
         float normalizedPadding = 0.0f;
