@@ -4,7 +4,7 @@ using UnityEngine;
 /// Static events are not tied to any scene; handlers stay registered until they are removed.
 /// </summary>
 public static class Events {
-    public delegate void FigurePlaced(Figure figure, Vector2[] placePositon);
+    public delegate void FigurePlaced(Figure figure, Vector2[] placePosition);
     public delegate void ScoreIncrease(int value);
     public delegate void GameStart();
     public delegate void GameEnd();
@@ -18,11 +18,11 @@ public static class Events {
     public static event GameLeave OnGameLeave;
     public static event SettingsSFX OnSFXSettings;
 
-    public static void PlaceFigure(Figure figure, Vector2[] placePositon)
+    public static void PlaceFigure(Figure figure, Vector2[] placePosition)
     {
         // Raising an event with no handlers would throw, so each raiser checks for null first.
         if (OnFigurePlaced != null)
-            OnFigurePlaced(figure, placePositon);
+            OnFigurePlaced(figure, placePosition);
     }
 
     public static void AddToScore(int value)

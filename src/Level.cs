@@ -221,19 +221,19 @@ public class Level : MonoBehaviour
     {
         // Stays true only when every slot is null, meaning all figures are placed and a new set
         // will spawn.
-        bool atLeastOneFiguresIsNotPlaced = true;
+        bool allFiguresPlaced = true;
         for (int i = 0; i < newFiguresContainer.Length; i++)
         {
             if (newFiguresContainer[i] != null)
             {
-                atLeastOneFiguresIsNotPlaced = false;
+                allFiguresPlaced = false;
                 if (field.CheckForSpace(newFiguresContainer[i].points))
                 {
                     return true;
                 }
             }
         }
-        if (atLeastOneFiguresIsNotPlaced)
+        if (allFiguresPlaced)
         {
             return true;
         }
