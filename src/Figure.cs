@@ -31,7 +31,7 @@ public class Figure : MonoBehaviour {
 
         for (int i = 0; i < points.Length; i++)
         {
-            GameObject go = Instantiate(chip, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(chip, Vector3.zero, Quaternion.identity);
             go.transform.parent = this.transform;
             go.transform.localPosition = points[i];
             chips[i] = go;
