@@ -177,7 +177,6 @@ public class GameEnd : MonoBehaviour {
     }
 
     IEnumerator FillRibbonAndRays(){
-        float fillAmount = 0;
         // Waits one frame before the outcome text and sprites are set.
         yield return null;
 
